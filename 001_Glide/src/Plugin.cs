@@ -487,7 +487,7 @@ namespace Glide
                 // Each option becomes one Option child element with its Value as an attribute and
                 // its Text as the content. LoadDropdownOption reads options back in that same
                 // shape.
-                file = obj.Options.Aggregate(file, (current, t) => current + "<Option Value=\"" + t.Value + "\">" + t.Text + "</Option>\r\n");
+                file = obj.Options.Aggregate(file, (current, t) => current + "<Option Value=\"" + t.Value.EscapeXml() + "\">" + t.Text.EscapeXml() + "</Option>\r\n");
                 file += "</Dropdown>";
             }
 

@@ -8,7 +8,7 @@ using System.Diagnostics;
 
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using GlideStudioCore.Helpers.Enumerations;
+using static GlideStudioCore.Helpers.Enumerations;
 using static Glide.Helpers.GlideFonts;
 
 namespace Glide.Controls

@@ -6,7 +6,7 @@ using System.Windows.Media;
 using Glide.Settings;
 using GlideStudioCore;
 using GlideStudioCore.Helpers;
-using GlideStudioCore.Helpers.Enumerations;
+using static GlideStudioCore.Helpers.Enumerations;
 using GlideStudioCore.Interface;
 
 namespace Glide.Controls
@@ -59,7 +59,7 @@ namespace Glide.Controls
             alpha = 0;
             value = 0;
             maxValue = 100;
-            direction = GlideDirections.LeftToRight;
+            direction = GlideDirections.Right;
 
             this.AllowDrop = true;
             this.Focusable = true;
@@ -227,7 +227,7 @@ namespace Glide.Controls
             // Left to right fills from the left edge; any other direction fills from the right,
             // e.g. Width 80, Value 50, MaxValue 100 gives 39 pixels from x 40.
             dc.DrawRectangle(new SolidColorBrush(Colors.Blue), null,
-                    Direction == GlideDirections.LeftToRight
+                    Direction == GlideDirections.Right
                     ? new Rect(1, 1, pixelValue, Height - 2)
                     : new Rect(Width - pixelValue - 1, 0, pixelValue, Height - 2));
 

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SettingsMain = Glide.Settings.GlideSliderSettings;
 
-using GlideStudioCore.Helpers.Enumerations;
+using static GlideStudioCore.Helpers.Enumerations;
 namespace Glide.Controls
 {
     /// <summary>

@@ -2,8 +2,8 @@ using System.ComponentModel;
 using System.Windows.Media;
 using Glide.Controls;
 using GlideStudioCore.Interface;
-using Glide.Helpers.GlideAlignment;
-using Glide.Helpers.GlideFonts;
+using static Glide.Helpers.GlideAlignment;
+using static Glide.Helpers.GlideFonts;
 using PropertyTools.DataAnnotations;
 
 namespace Glide.Settings

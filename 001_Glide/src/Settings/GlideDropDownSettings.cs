@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Media;
 using Glide.Helpers;
-using Glide.Helpers.GlideFonts;
+using static Glide.Helpers.GlideFonts;
 
 namespace Glide.Settings
 {

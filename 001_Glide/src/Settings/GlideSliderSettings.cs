@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using GlideStudioCore.Helpers.Enumerations;
+using static GlideStudioCore.Helpers.Enumerations;
 
 namespace Glide.Settings
 {

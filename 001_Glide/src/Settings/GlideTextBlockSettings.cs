@@ -1,8 +1,8 @@
 using System.ComponentModel;
 using Glide.Controls;
 using GlideStudioCore.Interface;
-using Glide.Helpers.GlideAlignment;
-using Glide.Helpers.GlideFonts;
+using static Glide.Helpers.GlideAlignment;
+using static Glide.Helpers.GlideFonts;
 using PropertyTools.DataAnnotations;
 using System.Windows.Media;
 
