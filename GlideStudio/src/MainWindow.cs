@@ -289,10 +289,10 @@ namespace GlideStudio
             }
 
             plugin = opener;
-            var glideWindow = (Control)plugin.DefaultWindowControl;
-            if (plugin.OpenProject(XmlReader.Create(dialog.FileName), (IGlideControl)glideWindow))
+            var glideWindow = plugin.DefaultWindowControl;
+            if (plugin.OpenProject(XmlReader.Create(dialog.FileName), glideWindow))
             {
-                ShowWindow(glideWindow);
+                ShowWindow((Control)glideWindow);
                 plugin.ProjectChanged = false;
             }
         }
