@@ -290,7 +290,7 @@ namespace GlideStudio
 
             plugin = opener;
             var glideWindow = plugin.DefaultWindowControl;
-            if (plugin.OpenProject(XmlReader.Create(dialog.FileName), glideWindow))
+            if (plugin.OpenProject(XmlReader.Create(new StringReader(text)), glideWindow))
             {
                 ShowWindow((Control)glideWindow);
                 plugin.ProjectChanged = false;
