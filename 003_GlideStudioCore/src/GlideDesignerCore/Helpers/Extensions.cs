@@ -138,8 +138,8 @@ namespace GlideDesignerCore.Helpers
 		{
 			//Create a new System.Windows.Media.Typeface from the System.Drawing.Font
 			var typeface = new Typeface( new System.Windows.Media.FontFamily( font.Name ),
-				( font.Style == System.Drawing.FontStyle.Italic ) ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal,
-				( font.Style == System.Drawing.FontStyle.Bold ) ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal,
+				font.Italic ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal,
+				font.Bold ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal,
 				System.Windows.FontStretches.Normal );
 
 			return typeface;
