@@ -63,8 +63,12 @@ namespace GlideStudio.Helpers
             {
                 iGlideControls = value;
 
-                // The old settings objects are not unsubscribed here, so a control replaced this
-                // way keeps forwarding change events to this class.
+                // The old settings objects are unsubscribed, so a control replaced this way stops
+                // forwarding change events to this class.
+                foreach (var settings in Settings.OfType<IGlideSettings>())
+                {
+                    settings.PropertyChanged -= IGlideSettingsPropertyChanged;
+                }
                 Settings.Clear();
                 var tempGlideSettings = new ArrayList();
                 
@@ -72,6 +76,7 @@ namespace GlideStudio.Helpers
                 // throws on the cast.
                 foreach (Control control in value)
                 {
+                    ((IGlideControl)control).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
                     tempGlideSettings.Add(((IGlideControl)control).GlideSettings);
                 }
 
@@ -126,7 +131,8 @@ namespace GlideStudio.Helpers
         {
             set
             {
-                Settings = new ArrayList(value);
+                // An existing Settings list is kept, so the Controls setter unsubscribes it.
+                Settings = Settings ?? new ArrayList(value);
                 Controls = new ArrayList(value);
                 RaisePropertyChanged("Settings Reset");
             }
@@ -217,9 +223,14 @@ namespace GlideStudio.Helpers
         /// <param name="index"></param>
         public void SetValue(Control iGlideSettings, int index)
         {
+            // The settings previously at this index are unsubscribed before the new ones are
+            // subscribed, so a replaced control stops raising events through this class.
+            var replaced = this.iGlideSettings[index] as IGlideSettings;
+            if (replaced != null)
+            {
+                replaced.PropertyChanged -= IGlideSettingsPropertyChanged;
+            }
             ((IGlideControl)iGlideSettings).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
-            // The control previously at this index is not unsubscribed, so its settings keep
-            // raising events through this class.
             this.iGlideControls[index] = iGlideSettings;
             this.iGlideSettings[index] = ((IGlideControl)iGlideSettings).GlideSettings;
         }
