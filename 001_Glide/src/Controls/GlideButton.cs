@@ -121,7 +121,9 @@ public class GlideButton : GlideStudioCore.Control,IGlideControl {
 		this.SizeV=glideButton.SizeV;
 		this.Move=glideButton.Move;
 
-		this.GlideSettings=glideButton.GlideSettings;
+		this.GlideSettings=new GlideButtonSettings(this);
+
+		this.SizeChanged+=this.GlideButtonSizeChanged;
 	}
 
 

@@ -64,14 +64,14 @@ namespace Glide.Controls
             this.SizeChanged += GlideCheckBoxSizeChanged;
         }
         /// <summary>
-        /// Copy constructor. The image array and the settings object are shared by reference with
-        /// the source rather than duplicated, and Checked is not copied, so the copy starts
-        /// unchecked.
+        /// Copy constructor. The image array is shared by reference with the source rather than
+        /// duplicated; the copy gets settings of its own.
         /// </summary>
         public GlideCheckBox(GlideCheckBox glideCheckbox)
         {
             //Assign Basic Attributes
             this.alpha = glideCheckbox.Alpha;
+            this._checked = glideCheckbox.Checked;
             this.sizeRef = glideCheckbox.sizeRef;
 
             //Images
@@ -92,7 +92,8 @@ namespace Glide.Controls
             this.Width = glideCheckbox.Width;
             this.Height = glideCheckbox.Height;
             this.Name = glideCheckbox.Name;
-            this.GlideSettings = glideCheckbox.GlideSettings;
+            this.GlideSettings = new GlideCheckBoxSettings(this);
+            this.SizeChanged += GlideCheckBoxSizeChanged;
         }
 
         public UIElementCollection UiElementCollection { get; set; }
@@ -209,7 +210,7 @@ namespace Glide.Controls
             System.Drawing.Image PngImage = _checked ? Glide.Properties.Resources.CheckBox_On : Glide.Properties.Resources.CheckBox_Off;
 
             //get Opacity between 0 and 1
-            if (alpha != 0)
+            if (alpha != 255)
             {
                 var op = alpha / 255d;
                 dc.PushOpacity(op);
@@ -239,8 +240,10 @@ namespace Glide.Controls
             }
 
             dc.DrawImage(imageCopy.ToBitmapImage(), new Rect(0, 0, Width, Height));
+            imageCopy.Dispose();
+            PngImage.Dispose();
 
-            if (alpha != 0)
+            if (alpha != 255)
             {
                 dc.Pop();
             }

@@ -93,6 +93,8 @@ namespace Glide.Controls
             }
             set
             {
+                // A height below 1 is ignored, so the rows drawn in OnRender always advance.
+                if (value < 1) { return; }
                 rowHeight = value;
                 InvalidateVisual();
             }
@@ -404,8 +406,6 @@ namespace Glide.Controls
             //This is the settingswindow
             this.GlideSettings = new SettingsMain(this);
 
-            // The handler is attached only in this constructor; a grid built with the copy
-            // constructor never receives it, so its height and width are not clamped.
             this.SizeChanged += GlideDataGridSizeChanged;
         }
 
@@ -454,9 +454,9 @@ namespace Glide.Controls
             this.HorizontalAlignment = glideDataGrid.HorizontalAlignment;
             this.VerticalAlignment = glideDataGrid.VerticalAlignment;
             this.SetValue(BackgroundProperty, glideDataGrid.GetValue(BackgroundProperty));
-            // The settings window is shared, not recreated, so it stays bound to the instance it
-            // was built for.
-            this.GlideSettings = glideDataGrid.GlideSettings;
+            // The settings window is recreated, so it is bound to the copy.
+            this.GlideSettings = new SettingsMain(this);
+            this.SizeChanged += GlideDataGridSizeChanged;
             this.SizeH = glideDataGrid.SizeH;
             this.SizeV = glideDataGrid.SizeV;
             // SizeH, SizeV and Move are copied, so a copy made during a drag or resize starts in
@@ -559,10 +559,13 @@ namespace Glide.Controls
             Brush runningAltbackBrush = itemsAltbackBrush;
 
             //Draw the headers                        
-            dc.DrawRectangle(new SolidColorBrush( this.HeadersBackColor), null, new Rect(0, 0, this.Width , this.RowHeight));
+            if (this.ShowHeaders)
+            {
+                dc.DrawRectangle(new SolidColorBrush( this.HeadersBackColor), null, new Rect(0, 0, this.Width , this.RowHeight));
+                rowStart = rowStart + this.RowHeight;
+            }
 
             //Draw the rows
-            rowStart = rowStart + this.RowHeight;
             // Rows are drawn until the control height is reached, so the number of rows follows
             // Height and RowHeight, not RowCount; with 90 and 30 that gives a header and two rows,
             // the last row at 60.
@@ -571,15 +574,13 @@ namespace Glide.Controls
                 // A row may extend past the bottom edge when Height is not a multiple of
                 // RowHeight.
                 dc.DrawRectangle(runningAltbackBrush, null, new Rect(0, rowStart, this.Width, this.RowHeight));
-                // With RowHeight at zero or below, rowStart never grows and this loop does not
-                // end.
                 rowStart = rowStart + this.RowHeight;
                 // Switch bgBrushes
                 runningAltbackBrush = runningAltbackBrush.Equals(itemsbackBrush) ? itemsAltbackBrush : itemsbackBrush ;
             }
 
             //Draw the scrollbar
-            if (this.ScrollbarWidth>0)
+            if (this.ShowScrollbar && this.ScrollbarWidth>0)
             {
                 dc.DrawRectangle(new SolidColorBrush(this.ScrollbarBackColor), null, new Rect(this.Width - this.ScrollbarWidth, 0, this.ScrollbarWidth, this.Height));
             }

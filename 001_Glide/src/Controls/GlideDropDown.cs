@@ -146,8 +146,8 @@ namespace Glide.Controls
         }
 
         /// <summary>
-        /// Copy constructor; Options and GlideSettings are shared with the source, while GFont runs
-        /// its setter to rebuild the typeface.
+        /// Copy constructor; Options are shared with the source, while GFont runs its setter to
+        /// rebuild the typeface.
         /// </summary>
         public GlideDropDown(GlideDropDown glideDropDown)
         {
@@ -171,7 +171,8 @@ namespace Glide.Controls
             this.Width = glideDropDown.Width;
             this.Height = glideDropDown.Height; 
             this.Name = glideDropDown.Name;
-            this.GlideSettings = glideDropDown.GlideSettings;
+            this.GlideSettings = new GlideDropDownSettings(this);
+            SizeChanged += GlideDropDownSizeChanged;
         }
 
 

@@ -76,8 +76,6 @@ namespace Glide.Controls
             this.file = glideImage.File;
             this.alpha = glideImage.Alpha;
 
-            // The copy shares the source's settings object and does not subscribe the size-change
-            // clamp.
             this.sizeRef = glideImage.sizeRef;
 
             this.InToolBox = glideImage.InToolBox;
@@ -103,7 +101,9 @@ namespace Glide.Controls
 
             this.InToolBox = glideImage.InToolBox;
 
-            this.GlideSettings = glideImage.GlideSettings;
+            this.GlideSettings = new GlideImageSettings(this);
+
+            this.SizeChanged += GlideImageSizeChanged;
         }
 
         /// <summary>
@@ -165,7 +165,8 @@ namespace Glide.Controls
         /// </summary>
         protected void GlideImageSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // A minimum of 1 keeps Width - 1 and Height - 2 in OnRender from going far below zero.
+            // A minimum of 1 keeps Width - 1 in OnRender from going below zero; the sizes that
+            // subtract more are kept at 0 there.
             if (e.NewSize.Height < 1)
             {
                 Height = 1;
@@ -233,7 +234,7 @@ namespace Glide.Controls
             Brush brush = new SolidColorBrush(Color.FromArgb((byte)alpha, 128, 128, 128));
 
             // Draw the background
-            dc.DrawRectangle(brush, null, new Rect(0, 0, Width - 1, Height - 2));
+            dc.DrawRectangle(brush, null, new Rect(0, 0, Width - 1, Math.Max(0, Height - 2)));
 
             // If we have something to draw, draw it!
             if (System.IO.File.Exists(File))
@@ -242,13 +243,13 @@ namespace Glide.Controls
                 // path, or the Uri constructor throws.
                 BitmapImage image = new BitmapImage(new Uri(File, UriKind.Absolute));
                 
-                dc.DrawImage(image, new Rect(new Point(0, 0), new Size(Width - 1, Height - 2)));
+                dc.DrawImage(image, new Rect(new Point(0, 0), new Size(Width - 1, Math.Max(0, Height - 2))));
             }
 
             if (IsSelected)
             {
                 dc.DrawRectangle(null, new Pen(new SolidColorBrush(Colors.Orange), 1),new Rect(0, 0, Width - 1, Height - 1));
-                dc.DrawRectangle(null, new Pen(new SolidColorBrush(Colors.Orange), 1), new Rect(1, 1, Width - 3, Height - 3));
+                dc.DrawRectangle(null, new Pen(new SolidColorBrush(Colors.Orange), 1), new Rect(1, 1, Math.Max(0, Width - 3), Math.Max(0, Height - 3)));
             }
 
             base.OnRender(dc);

@@ -70,8 +70,7 @@ namespace Glide.Controls
         }
         /// <summary>
         /// Copy constructor. Text is assigned to the field directly, so masked is copied as well
-        /// rather than rebuilt. The settings object is shared with the source, and TextAlign is not
-        /// copied.
+        /// rather than rebuilt. The copy gets a settings object of its own.
         /// </summary>
         public GlidePasswordBox(GlidePasswordBox glidePasswordBox)
         {
@@ -81,6 +80,7 @@ namespace Glide.Controls
             this.masked = glidePasswordBox.masked;
             this.alpha = glidePasswordBox.Alpha;
             this.fontColor = glidePasswordBox.FontColor;
+            this.textAlign = glidePasswordBox.TextAlign;
             GFont = glidePasswordBox.GFont;
 
 
@@ -98,7 +98,8 @@ namespace Glide.Controls
             this.Height = glidePasswordBox.Height;
             this.Name = glidePasswordBox.Name;
             this.InToolBox = glidePasswordBox.InToolBox;
-            this.GlideSettings = glidePasswordBox.GlideSettings;
+            this.GlideSettings = new GlidePasswordBoxSettings(this);
+            SizeChanged += GlidePasswordBoxSizeChanged;
         }
 
         public UIElementCollection UiElementCollection { get; set; }
@@ -197,7 +198,7 @@ namespace Glide.Controls
 
         /// <summary>
         /// While resizing, width and height grow by the pointer's distance from sizeRef. sizeRef is
-        /// updated only when neither resizing nor dragging, so it holds the last idle position.
+        /// updated on every move that does not return early, so it holds the last position.
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {

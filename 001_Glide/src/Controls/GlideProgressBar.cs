@@ -77,8 +77,7 @@ namespace Glide.Controls
         }
        
         /// <summary>
-        /// Copy constructor used to duplicate a control; GlideSettings is assigned the same
-        /// instance as the source, not a new one.
+        /// Copy constructor used to duplicate a control; the copy gets GlideSettings of its own.
         /// </summary>
         public GlideProgressBar(GlideProgressBar glideProgressBar)
         {
@@ -102,7 +101,8 @@ namespace Glide.Controls
             this.Width = glideProgressBar.Width;
             this.Height = glideProgressBar.Height;
             this.Name = glideProgressBar.Name;
-            this.GlideSettings = glideProgressBar.GlideSettings;
+            this.GlideSettings = new GlideProgressBarSettings(this);
+            SizeChanged += GlideProgressBarSizeChanged;
         }
 
         #region "Get/Set"
@@ -222,14 +222,14 @@ namespace Glide.Controls
             dc.DrawRectangle(new SolidColorBrush(Colors.White), null, new Rect(0, 0, Width, Height));
             dc.DrawRectangle(null, new Pen(new SolidColorBrush(Colors.Gray), 1d), new Rect(0, 0, this.Width - 1, this.Height - 1));
 
-            // value determines the percentage filled
-            double pixelValue = (((this.Width - 2) * ((double)Value / (double)MaxValue)));
+            // value determines the percentage filled; a negative value fills nothing
+            double pixelValue = Math.Max(0, ((this.Width - 2) * ((double)Value / (double)MaxValue)));
             // Left to right fills from the left edge; any other direction fills from the right,
             // e.g. Width 80, Value 50, MaxValue 100 gives 39 pixels from x 40.
             dc.DrawRectangle(new SolidColorBrush(Colors.Blue), null,
                     Direction == GlideDirections.Right
                     ? new Rect(1, 1, pixelValue, Height - 2)
-                    : new Rect(Width - pixelValue - 1, 0, pixelValue, Height - 2));
+                    : new Rect(Width - pixelValue - 1, 1, pixelValue, Height - 2));
 
             if (this.IsSelected)
             {

@@ -86,8 +86,8 @@ namespace Glide.Controls
         }
 
         /// <summary>
-        /// Copy constructor; readonly radii can only be set here. GlideSettings is shared with the
-        /// source.
+        /// Copy constructor; readonly radii can only be set here. The copy gets GlideSettings of its
+        /// own.
         /// </summary>
         public GlideRadioButton(GlideRadioButton glideRadioButton)
         {
@@ -102,6 +102,7 @@ namespace Glide.Controls
             this.showBackground = glideRadioButton.ShowBackground;
             this.groupName = glideRadioButton.GroupName;
             this._checked = glideRadioButton.Checked;
+            this.value = glideRadioButton.Value;
 
             this.InToolBox = glideRadioButton.InToolBox;
             this.AllowDrop = glideRadioButton.AllowDrop;
@@ -116,7 +117,8 @@ namespace Glide.Controls
             this.Width = glideRadioButton.Width;
             this.Height = glideRadioButton.Height;
             this.Name = glideRadioButton.Name;
-            this.GlideSettings = glideRadioButton.GlideSettings;
+            this.GlideSettings = new GlideRadioButtonSettings(this);
+            SizeChanged += GlideRadioButtonSizeChanged;
         }
 
         #region "Get/Set"

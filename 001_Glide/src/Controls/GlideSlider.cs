@@ -86,8 +86,6 @@ namespace Glide.Controls
             set
             {
                 knobSize = value;
-                // Init does not reposition the knob from the current value, so the knob keeps its
-                // old offset until Value is set again.
                 Init();
             }
         }
@@ -156,8 +154,8 @@ namespace Glide.Controls
         //MinValue
         private double minValue;
         /// <summary>
-        /// Changing either bound recomputes pixelsPerValue, but the current value is neither
-        /// clamped again nor repositioned.
+        /// Changing either bound recomputes pixelsPerValue, then clamps and repositions the current
+        /// value.
         /// </summary>
         public double MinValue
         {
@@ -279,8 +277,6 @@ namespace Glide.Controls
             this.GlideSettings = new SettingsMain(this);
 
 
-            // As in the grid, only this constructor attaches the size handler; copies are not
-            // clamped.
             this.SizeChanged += GlideSliderSizeChanged;
         }
 
@@ -321,12 +317,12 @@ namespace Glide.Controls
             this.Height = glideSlider.Height;
             this.Name = glideSlider.Name;
 
-            // Init rebuilds the knob and line from the copied size, which resets knob.X and knob.Y
-            // to 0 regardless of the copied value.
+            // Init rebuilds the knob and line from the copied size and places the knob at the
+            // copied value.
             Init();
 
-            // The settings window is shared with the source rather than recreated.
-            this.GlideSettings = glideSlider.GlideSettings;
+            this.GlideSettings = new SettingsMain(this);
+            this.SizeChanged += GlideSliderSizeChanged;
         }
         #endregion
 
@@ -388,10 +384,10 @@ namespace Glide.Controls
         /// </summary>
         protected void GlideSliderSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // Width and height are only kept at least 1; the knob and line sizes are not
-            // recomputed here.
+            // Width and height are kept at least 1, and the knob and line sizes are recomputed.
             if (e.NewSize.Height < 1) { Height = 1; }
             if (e.NewSize.Width < 1) { Width = 1; }
+            Init();
 
         }
         #endregion
@@ -520,7 +516,7 @@ namespace Glide.Controls
                                  3, 3);
                 dc.DrawRoundedRectangle(null,
                                  new Pen(new SolidColorBrush(Colors.Orange), 1),
-                                 new Rect(1, 1, Width - 3, Height - 3),
+                                 new Rect(1, 1, Math.Max(0, Width - 3), Math.Max(0, Height - 3)),
                                  3, 3);
 
             }
@@ -530,7 +526,7 @@ namespace Glide.Controls
 
         /// <summary>
         /// Recomputes knob size, line length, tick spacing and pixels per value from the current
-        /// size, direction and range.
+        /// size, direction and range, and places the knob at the current value.
         /// </summary>
         private void Init()
         {
@@ -573,12 +569,13 @@ namespace Glide.Controls
             {
                 snapInterval = (int)lineSize;
             }
-            // pixelsPerValue is only updated when MaxValue is positive; otherwise the previous
-            // ratio stays, and equal bounds give infinity.
-            if (maxValue > 0)
+            // pixelsPerValue is only updated when MaxValue is above MinValue; otherwise the
+            // previous ratio stays.
+            if (maxValue > minValue)
             {
                 pixelsPerValue = lineSize / (maxValue - minValue);
             }
+            Value = this.value;
 
             InvalidateVisual();
         }

@@ -132,8 +132,6 @@ namespace Glide.Controls
 
             this.GlideSettings = new GlideTextBlockSettings(this);
 
-            // The copy constructor does not subscribe this handler, so a copy has no minimum-size
-            // clamp of its own.
             this.SizeChanged += GlideTextBlockSizeChanged;
         }
 
@@ -143,8 +141,6 @@ namespace Glide.Controls
         /// <param name="glideTextBlock">The glide text block.</param>
         public GlideTextBlock(GlideTextBlock glideTextBlock)
         {
-            // The copy shares the settings object with the source rather than creating a new one,
-            // so editing one instance's settings goes through the same object.
             this.sizeRef = glideTextBlock.sizeRef;
 
             this.text = glideTextBlock.Text;
@@ -154,6 +150,8 @@ namespace Glide.Controls
             this.showBackColor = glideTextBlock.ShowBackColor;
             this.backColor = glideTextBlock.BackColor;
             this.fontColor = glideTextBlock.FontColor;
+            this.textAlign = glideTextBlock.TextAlign;
+            this.verticalTextAlign = glideTextBlock.VerticalTextAlign;
 
             this.GFont = glideTextBlock.GFont;
 
@@ -178,7 +176,9 @@ namespace Glide.Controls
 
             this.InToolBox = glideTextBlock.InToolBox;
 
-            this.GlideSettings = glideTextBlock.GlideSettings;
+            this.GlideSettings = new GlideTextBlockSettings(this);
+
+            this.SizeChanged += GlideTextBlockSizeChanged;
         }
 
         /// <summary>
@@ -421,9 +421,8 @@ namespace Glide.Controls
                 Move = false;
                 return;
             }
-            // This is recorded only when not resizing and not dragging. During a resize sizeRef
-            // stays at the point where the resize began, so each move adds the full offset from
-            // there again.
+            // This is recorded after each resize step too, so the next step adds only the
+            // movement since this one.
             this.sizeRef.X = e.GetPosition(this).X;
             this.sizeRef.Y = e.GetPosition(this).Y;
             base.OnMouseMove(e);
@@ -439,7 +438,7 @@ namespace Glide.Controls
             if (this.showBackColor)
             {
                 // Draw the rectangle
-                dc.DrawRectangle(new SolidColorBrush(this.backColor), null, new Rect(0, 0, Width, Height));
+                dc.DrawRectangle(new SolidColorBrush(this.backColor) { Opacity = alpha / 255d }, null, new Rect(0, 0, Width, Height));
             }
 
             // The orange selection fill is drawn only when no back color is shown, so a chosen
@@ -466,7 +465,7 @@ namespace Glide.Controls
             // Width or Height below 6 would make these limits negative. The 10-pixel minimum keeps
             // them positive.
             FormattedText f = new FormattedText(this.Text, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, typeface, (int)gfont,
-                    new SolidColorBrush(this.FontColor))
+                    new SolidColorBrush(this.FontColor) { Opacity = alpha / 255d })
             {
                 TextAlignment = txtAlign,
                 MaxTextWidth = Width - 6,

@@ -59,8 +59,7 @@ namespace Glide.Controls
         }
 
         /// <summary>
-        /// Copy constructor. The settings object is shared by reference, and TextAlign is not
-        /// copied, so the copy uses the default alignment.
+        /// Copy constructor. The copy gets a settings object of its own.
         /// </summary>
         public GlideTextBox(GlideTextBox glideTextBox)
         {
@@ -69,6 +68,7 @@ namespace Glide.Controls
             this.text = glideTextBox.Text;
             this.alpha = glideTextBox.Alpha;
             this.fontColor = glideTextBox.FontColor;
+            this.textAlign = glideTextBox.TextAlign;
             GFont = glideTextBox.GFont;
 
             //Assign Base Attributes
@@ -85,7 +85,8 @@ namespace Glide.Controls
             this.Height = glideTextBox.Height;
             this.Name = glideTextBox.Name;
             this.InToolBox = glideTextBox.InToolBox;
-            this.GlideSettings = glideTextBox.GlideSettings;
+            this.GlideSettings = new GlideTextBoxSettings(this);
+            SizeChanged += GlideTextBoxSizeChanged;
         }
 
         public UIElementCollection UiElementCollection { get; set; }
@@ -177,8 +178,8 @@ namespace Glide.Controls
         }
 
         /// <summary>
-        /// sizeRef is refreshed only while idle, so a resize adds the pointer's offset from the
-        /// last idle position.
+        /// sizeRef is refreshed after every move that does not return early, so a resize adds the
+        /// pointer's offset from the last position.
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {

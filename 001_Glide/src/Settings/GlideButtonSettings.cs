@@ -119,8 +119,7 @@ namespace Glide.Settings
             set
             {
                 _obj.GFont = value;
-                // Listeners receive "Font", the display name, rather than GFont.
-                RaisePropertyChanged("Font");
+                RaisePropertyChanged("GFont");
             }
         }
 

@@ -253,8 +253,8 @@ namespace Glide.Settings
         }
 
         /// <summary>
-        /// The grid labels this property "Font", and the notification below also uses "Font" rather
-        /// than "GFont". A binding to GFont by name will not hear the change.
+        /// The grid labels this property "Font", while the notification below names the property
+        /// itself, "GFont".
         /// </summary>
         [Category("Font")]
         [DisplayName("Font")]
@@ -264,7 +264,7 @@ namespace Glide.Settings
             set
             {
                 obj.GFont = value;
-                RaisePropertyChanged("Font");
+                RaisePropertyChanged("GFont");
             }
         }
 

@@ -82,8 +82,8 @@ namespace Glide.Settings
         }
 
         /// <summary>
-        /// The grid shows this as "Font" and the event is raised as "Font", not "GFont", so
-        /// listeners must watch for "Font".
+        /// The grid shows this as "Font", while the event is raised as "GFont", the property's
+        /// name.
         /// </summary>
         [Category("Font")]
         [DisplayName("Font")]
@@ -93,7 +93,7 @@ namespace Glide.Settings
             set
             {
                 obj.GFont = value;
-                RaisePropertyChanged("Font");
+                RaisePropertyChanged("GFont");
             }
         }
 

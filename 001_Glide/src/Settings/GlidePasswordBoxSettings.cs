@@ -90,9 +90,7 @@ namespace Glide.Settings
             set
             {
                 _obj.GFont = value;
-                // The event carries "Font", the display name, not the member name GFont; a
-                // listener keyed on nameof(GFont) will never match.
-                RaisePropertyChanged("Font");
+                RaisePropertyChanged("GFont");
             }
         }
 

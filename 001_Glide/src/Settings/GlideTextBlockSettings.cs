@@ -130,8 +130,7 @@ namespace Glide.Settings
             set 
             {
                 _obj.GFont = value;
-                // The notification name is "Font", the grid's display name, not GFont.
-                RaisePropertyChanged("Font");
+                RaisePropertyChanged("GFont");
             }
         }
 

@@ -89,9 +89,7 @@ namespace Glide.Settings
             set 
             {
                 _obj.GFont = value;
-                // Raised as "Font" to match the DisplayName shown in the grid, not the property
-                // name GFont.
-                RaisePropertyChanged("Font");
+                RaisePropertyChanged("GFont");
             }
         }
 
