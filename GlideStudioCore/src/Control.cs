@@ -88,18 +88,16 @@ namespace GlideStudioCore
 		{
 			get
 			{
-				var var = GetValue( FrameworkElement.MarginProperty );
-				var actvar = ( Thickness )var;
 				// The fraction is dropped, so a left margin of 12.7 reads as 12.
-				return ( int )( actvar.Left );
+				return ( int )( ( Thickness )GetValue( FrameworkElement.MarginProperty ) ).Left;
 			}
 
 			set
 			{
 				//Left Offset
-				var var = new Thickness( value, Margin.Top, Margin.Right, Margin.Bottom );
-				this.Margin = var;
-				SetValue( FrameworkElement.MarginProperty, var );
+				var margin = new Thickness( value, Margin.Top, Margin.Right, Margin.Bottom );
+				this.Margin = margin;
+				SetValue( FrameworkElement.MarginProperty, margin );
 			}
 		}
 
@@ -107,16 +105,13 @@ namespace GlideStudioCore
 		{
 			get
 			{
-				var var = GetValue( FrameworkElement.MarginProperty );
-				var actvar = ( Thickness )var;
-				return ( int )( actvar.Top );
+				return ( int )( ( Thickness )GetValue( FrameworkElement.MarginProperty ) ).Top;
 			}
 
 			set
 			{
 				//Top Offset
-				var var = new Thickness( Margin.Left, value, Margin.Right, Margin.Bottom );
-				SetValue( FrameworkElement.MarginProperty, var );
+				SetValue( FrameworkElement.MarginProperty, new Thickness( Margin.Left, value, Margin.Right, Margin.Bottom ) );
 			}
 		}
 

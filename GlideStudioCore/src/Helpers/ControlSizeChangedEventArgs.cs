@@ -9,7 +9,7 @@ namespace GlideStudioCore.Helpers
 	public class ControlSizeChangedEventArgs : EventArgs
 	{
 		Size size;
-		Control sender;
+		Control source;
 
 		public ControlSizeChangedEventArgs( Size size, Control source )
 		{
@@ -33,11 +33,11 @@ namespace GlideStudioCore.Helpers
 		{
 			get
 			{
-				return sender;
+				return source;
 			}
 			private set
 			{
-				sender = value;
+				source = value;
 			}
 		}
 	}

@@ -43,7 +43,7 @@ namespace GlideDesignerCore.Helpers
 		public static bool BoolFromString( this string value )
 		{
 			// Case-insensitive; any text other than "true" gives false. A null value throws.
-			return ( value.ToLower() == "true" ? true : false );
+			return value.ToLower() == "true";
 		}
 
 		public static int IntFromString( this string integer )
