@@ -158,16 +158,16 @@ namespace GlideStudio.Helpers
         /// <summary>
         /// Append a control to the selected control item
         /// </summary>
-        /// <param name="iGlideSettings"></param>
+        /// <param name="control"></param>
         /// <returns></returns>
-        public int Append(Control iGlideSettings)
+        public int Append(Control control)
         {
-            ((IGlideControl)iGlideSettings).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
-            Controls.Add(iGlideSettings);
+            ((IGlideControl)control).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
+            Controls.Add(control);
 
             // Returns the Settings index, which equals the Controls index only while both lists
             // have the same length.
-            return Settings.Add(((IGlideControl)iGlideSettings).GlideSettings);
+            return Settings.Add(((IGlideControl)control).GlideSettings);
         }
 
         /// <summary>
@@ -177,9 +177,9 @@ namespace GlideStudio.Helpers
         {
             // Only IGlideSettings entries are unsubscribed; anything else in the list is skipped
             // and still cleared.
-            foreach (var control in iGlideSettings.OfType<IGlideSettings>())
+            foreach (var settings in iGlideSettings.OfType<IGlideSettings>())
             {
-                control.PropertyChanged -= IGlideSettingsPropertyChanged;
+                settings.PropertyChanged -= IGlideSettingsPropertyChanged;
             }
 
             // Clears the existing lists in place and raises no change event, so listeners see no
@@ -191,15 +191,15 @@ namespace GlideStudio.Helpers
         /// <summary>
         /// inserts a control at the beginning of the array list
         /// </summary>
-        /// <param name="iGlideSettings"></param>
+        /// <param name="control"></param>
         /// <param name="index"></param>
-        public void Insert(Control iGlideSettings, int index)
+        public void Insert(Control control, int index)
         {
-            ((IGlideControl)iGlideSettings).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
-            Controls.Insert(index, iGlideSettings);
+            ((IGlideControl)control).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
+            Controls.Insert(index, control);
             // Inserting into both lists at the same index keeps them aligned; index may equal
             // Count to append.
-            Settings.Insert(index, ((IGlideControl)iGlideSettings).GlideSettings);
+            Settings.Insert(index, ((IGlideControl)control).GlideSettings);
         }
 
         /// <summary>
@@ -219,9 +219,9 @@ namespace GlideStudio.Helpers
         /// <summary>
         /// Sets the class selected control glide settings base on index
         /// </summary>
-        /// <param name="iGlideSettings"></param>
+        /// <param name="control"></param>
         /// <param name="index"></param>
-        public void SetValue(Control iGlideSettings, int index)
+        public void SetValue(Control control, int index)
         {
             // The settings previously at this index are unsubscribed before the new ones are
             // subscribed, so a replaced control stops raising events through this class.
@@ -230,9 +230,9 @@ namespace GlideStudio.Helpers
             {
                 replaced.PropertyChanged -= IGlideSettingsPropertyChanged;
             }
-            ((IGlideControl)iGlideSettings).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
-            this.iGlideControls[index] = iGlideSettings;
-            this.iGlideSettings[index] = ((IGlideControl)iGlideSettings).GlideSettings;
+            ((IGlideControl)control).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
+            this.iGlideControls[index] = control;
+            this.iGlideSettings[index] = ((IGlideControl)control).GlideSettings;
         }
 
         /// <summary>
