@@ -1,5 +1,5 @@
 using GlideStudioCore.Interface;
-using SettingsMain = Glide.Settings.GlideDataGridSettings;
+using Glide.Settings;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -404,7 +404,7 @@ namespace Glide.Controls
             this.InToolBox = true;
 
             //This is the settingswindow
-            this.GlideSettings = new SettingsMain(this);
+            this.GlideSettings = new GlideDataGridSettings(this);
 
             this.SizeChanged += GlideDataGridSizeChanged;
         }
@@ -455,7 +455,7 @@ namespace Glide.Controls
             this.VerticalAlignment = glideDataGrid.VerticalAlignment;
             this.SetValue(BackgroundProperty, glideDataGrid.GetValue(BackgroundProperty));
             // The settings window is recreated, so it is bound to the copy.
-            this.GlideSettings = new SettingsMain(this);
+            this.GlideSettings = new GlideDataGridSettings(this);
             this.SizeChanged += GlideDataGridSizeChanged;
             this.SizeH = glideDataGrid.SizeH;
             this.SizeV = glideDataGrid.SizeV;

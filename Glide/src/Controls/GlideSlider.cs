@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using SettingsMain = Glide.Settings.GlideSliderSettings;
+using Glide.Settings;
 
 using static GlideStudioCore.Helpers.Enumerations;
 namespace Glide.Controls
@@ -274,7 +274,7 @@ namespace Glide.Controls
             this.InToolBox = true;
 
             //This is the settingswindow
-            this.GlideSettings = new SettingsMain(this);
+            this.GlideSettings = new GlideSliderSettings(this);
 
 
             this.SizeChanged += GlideSliderSizeChanged;
@@ -321,7 +321,7 @@ namespace Glide.Controls
             // copied value.
             Init();
 
-            this.GlideSettings = new SettingsMain(this);
+            this.GlideSettings = new GlideSliderSettings(this);
             this.SizeChanged += GlideSliderSizeChanged;
         }
         #endregion

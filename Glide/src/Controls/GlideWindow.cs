@@ -34,9 +34,9 @@ namespace Glide.Controls
         private Color backColor;
 
         /// <summary>
-        /// The color of the boarder of the window.
+        /// The color of the border of the window.
         /// </summary>
-        private Color boarderColor;
+        private Color borderColor;
 
         #endregion
 
@@ -70,7 +70,7 @@ namespace Glide.Controls
         public GlideWindow()
         {
             this.backColor = Colors.White;
-            this.boarderColor = Colors.Orange;
+            this.borderColor = Colors.Orange;
 
             // Both are true, so the window accepts drops and acts as the parent for dropped
             // elements.
@@ -97,7 +97,7 @@ namespace Glide.Controls
         public GlideWindow(GlideWindow glideWindow)
         {
             this.backColor = glideWindow.backColor;
-            this.boarderColor = glideWindow.boarderColor;
+            this.borderColor = glideWindow.borderColor;
 
             this.sizeH = glideWindow.sizeH;
             this.sizeV = glideWindow.sizeV;
@@ -144,20 +144,20 @@ namespace Glide.Controls
         }
 
         /// <summary>
-        /// Gets or sets the color of the boarder.
+        /// Gets or sets the color of the border.
         /// </summary>
         /// <value>
-        /// The color of the boarder.
+        /// The color of the border.
         /// </value>
-        public Color BoarderColor
+        public Color BorderColor
         {
             get
             {
-                return this.boarderColor;
+                return this.borderColor;
             }
             set
             {
-                this.boarderColor = value;
+                this.borderColor = value;
                 InvalidateVisual();
             }
         }
@@ -173,8 +173,8 @@ namespace Glide.Controls
             // Draw the window background
             dc.DrawRectangle(new SolidColorBrush(this.backColor), null, new Rect(0, 0, Width, Height));
 
-            // Draw the window boarder
-            dc.DrawRectangle(null, new Pen(new SolidColorBrush(this.boarderColor), 1), new Rect(0, 0, Width - 1, Height - 1));
+            // Draw the window border
+            dc.DrawRectangle(null, new Pen(new SolidColorBrush(this.borderColor), 1), new Rect(0, 0, Width - 1, Height - 1));
 
             base.OnRender(dc);
         }

@@ -33,10 +33,10 @@ namespace Glide.Helpers
         public static FontFamily DroidSans(int fontSize)
         {
             // Any size not listed in the enum falls to the default branch and shares the 48 slot.
-            return MethodDroidSans(fontSize);
+            return CachedDroidSans(fontSize);
         }
 
-        static FontFamily MethodDroidSans(int fontSize)
+        static FontFamily CachedDroidSans(int fontSize)
         {
             switch (fontSize)
             {            

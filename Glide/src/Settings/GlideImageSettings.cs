@@ -12,9 +12,9 @@ namespace Glide.Settings
     {
         private readonly GlideImage _obj;
 
-        public GlideImageSettings(GlideImage glideButton)
+        public GlideImageSettings(GlideImage glideImage)
         {
-            _obj = glideButton;
+            _obj = glideImage;
         }
 
         #region IGlideSettings Members

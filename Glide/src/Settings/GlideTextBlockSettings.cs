@@ -16,9 +16,9 @@ namespace Glide.Settings
     {
         private readonly GlideTextBlock _obj;
 
-        public GlideTextBlockSettings(GlideTextBlock glideButton)
+        public GlideTextBlockSettings(GlideTextBlock glideTextBlock)
         {
-            _obj = glideButton;
+            _obj = glideTextBlock;
         }
 
         #region IGlideSettings Members

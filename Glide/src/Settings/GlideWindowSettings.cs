@@ -55,9 +55,9 @@ public class GlideWindowSettings : IGlideSettings, INotifyPropertyChanged {
 	[Category("Appearance")]
 	[Description("Design Time Only Property")]
 	public Color BorderColor{
-		get{return glideWindow.BoarderColor;}
+		get{return glideWindow.BorderColor;}
 		set{
-			glideWindow.BoarderColor=value;
+			glideWindow.BorderColor=value;
 			RaisePropertyChanged("BorderColor");
 		}
 	}
