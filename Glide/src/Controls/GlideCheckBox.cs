@@ -212,8 +212,7 @@ namespace Glide.Controls
             //get Opacity between 0 and 1
             if (alpha != 255)
             {
-                var op = alpha / 255d;
-                dc.PushOpacity(op);
+                dc.PushOpacity(alpha / 255d);
             }
 
             int newWidth;
@@ -225,8 +224,8 @@ namespace Glide.Controls
             // Scales by the smaller ratio to keep the aspect ratio. For example, a 64 by 48 image
             // in a 32 by 32 box gives ratios 0.5 and 0.667, so it becomes 32 by 24 and is then
             // stretched to fill Width by Height.
-            float percentWidth = (float)Width / (float)originalWidth;
-            float percentHeight = (float)Height / (float)originalHeight;
+            float percentWidth = (float)Width / originalWidth;
+            float percentHeight = (float)Height / originalHeight;
             float percent = percentHeight < percentWidth ? percentHeight : percentWidth;
             newWidth = Convert.ToInt32(originalWidth * percent);
             newHeight = Convert.ToInt32(originalHeight * percent);

@@ -249,8 +249,8 @@ namespace Glide.Controls
         protected override void OnRender(DrawingContext dc)
         {
             // Alpha applies to the fill and the grey border, but not to the text colour.
-            var brush = new SolidColorBrush(Color.FromArgb((byte)alpha, (byte)128, (byte)128, (byte)128));
-            var backGroundBrush = new SolidColorBrush(Color.FromArgb((byte)alpha, (byte)255, (byte)255, (byte)255));
+            var brush = new SolidColorBrush(Color.FromArgb((byte)alpha, 128, 128, 128));
+            var backGroundBrush = new SolidColorBrush(Color.FromArgb((byte)alpha, 255, 255, 255));
 
             var pen = new Pen(brush, 1.0);
             dc.DrawRoundedRectangle(backGroundBrush, null, new Rect(0, 0, Width, Height), 3, 3);

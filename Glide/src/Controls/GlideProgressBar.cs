@@ -223,7 +223,7 @@ namespace Glide.Controls
             dc.DrawRectangle(null, new Pen(new SolidColorBrush(Colors.Gray), 1d), new Rect(0, 0, this.Width - 1, this.Height - 1));
 
             // value determines the percentage filled; a negative value fills nothing
-            double pixelValue = Math.Max(0, ((this.Width - 2) * ((double)Value / (double)MaxValue)));
+            double pixelValue = Math.Max(0, ((this.Width - 2) * ((double)Value / MaxValue)));
             // Left to right fills from the left edge; any other direction fills from the right,
             // e.g. Width 80, Value 50, MaxValue 100 gives 39 pixels from x 40.
             dc.DrawRectangle(new SolidColorBrush(Colors.Blue), null,

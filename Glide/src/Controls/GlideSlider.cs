@@ -553,13 +553,13 @@ namespace Glide.Controls
             }
             if (tickInterval > 0)
             {
-                tickSize = (double)lineSize / tickInterval;
+                tickSize = lineSize / tickInterval;
             }
             else
             {
                 // With no interval the spacing is lineSize over itself, 1, or NaN when lineSize is
                 // 0.
-                tickSize = (double)lineSize / lineSize;
+                tickSize = lineSize / lineSize;
             }
             if (snapInterval < 0)
             {

@@ -234,8 +234,8 @@ namespace Glide.Controls
         protected override void OnRender(DrawingContext dc)
         {
             // Alpha applies to the fill and the grey border; the text stays fully opaque.
-            var brush = new SolidColorBrush(Color.FromArgb((byte)alpha, (byte)128, (byte)128, (byte)128));
-            var backGroundBrush = new SolidColorBrush(Color.FromArgb((byte)alpha, (byte)255, (byte)255, (byte)255));
+            var brush = new SolidColorBrush(Color.FromArgb((byte)alpha, 128, 128, 128));
+            var backGroundBrush = new SolidColorBrush(Color.FromArgb((byte)alpha, 255, 255, 255));
 
             var pen = new Pen(brush, 1.0);
             dc.DrawRoundedRectangle(backGroundBrush, null, new Rect(0, 0, Width, Height), 3, 3);
@@ -259,7 +259,7 @@ namespace Glide.Controls
 
             // Center the text vertically the textbox
             FormattedText tbox = new FormattedText(
-                Text, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, typeface, ((int)gfont), new SolidColorBrush(FontColor))
+                Text, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, typeface, (int)gfont, new SolidColorBrush(FontColor))
             {
                 TextAlignment = align,
                 MaxTextWidth = Width - offset * 2 - 6,
