@@ -174,10 +174,7 @@ namespace Glide
                 return string.Empty;
             }
             // Save the window controls
-            var backColor = gWindow.BackColor;
-            // The color is rebuilt as a System.Drawing color from its four channels so that
-            // ColorToHex can format it. Alpha is kept.
-            file += $"<Window Name=\"{gWindow.Name}\" Width=\"{gWindow.Width}\" Height=\"{gWindow.Height}\" BackColor=\"{System.Drawing.Color.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B).ColorToHex()}\">\r\n";
+            file += $"<Window Name=\"{gWindow.Name}\" Width=\"{gWindow.Width}\" Height=\"{gWindow.Height}\" BackColor=\"{gWindow.BackColor.ColorToHex()}\">\r\n";
 
             // Save the window controls
             for (int i = 0; i < gWindow.Children.Count; i++) {
@@ -252,8 +249,7 @@ namespace Glide
                 // Save the Glide Window and its children
                 Controls.GlideWindow gWindow = (Controls.GlideWindow)defaultWindow;
                 // Save the window controls
-                var backColor = gWindow.BackColor;
-                file += $"<Window Name=\"{gWindow.Name}\" Width=\"{gWindow.Width}\" Height=\"{gWindow.Height}\" BackColor=\"{System.Drawing.Color.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B).ColorToHex()}\">\r\n";
+                file += $"<Window Name=\"{gWindow.Name}\" Width=\"{gWindow.Width}\" Height=\"{gWindow.Height}\" BackColor=\"{gWindow.BackColor.ColorToHex()}\">\r\n";
 
                 // Save the window controls
                 for (int i = 0; i < gWindow.Children.Count; i++) {
