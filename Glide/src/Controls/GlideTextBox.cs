@@ -203,9 +203,8 @@ namespace Glide.Controls
             }
             else if (Move)
             {
-                // Unlike the other controls, both branches allow Copy or Move, and the drop target
-                // decides which happens. A placed control starts a drag only with the left button
-                // held.
+                // Both branches allow Copy or Move, and the drop target decides which happens. A
+                // placed control starts a drag only with the left button held.
                 if (InToolBox)
                 {
                     var data = new DataObject();

@@ -3,8 +3,7 @@ using System.ComponentModel;
 namespace Glide.Settings
 {
     /// <summary>
-    /// Property-grid adapter over one radio button. The file name says button, but the class and
-    /// the control it wraps are the radio button.
+    /// Property-grid adapter over one radio button.
     /// </summary>
     public class GlideRadioButtonSettings : GlideStudioCore.Interface.IGlideSettings, INotifyPropertyChanged
     {
