@@ -65,10 +65,7 @@ namespace GlideStudio.Helpers
 
                 // The old settings objects are unsubscribed, so a control replaced this way stops
                 // forwarding change events to this class.
-                foreach (var settings in Settings.OfType<IGlideSettings>())
-                {
-                    settings.PropertyChanged -= IGlideSettingsPropertyChanged;
-                }
+                UnsubscribeSettings();
                 Settings.Clear();
                 var tempGlideSettings = new ArrayList();
                 
@@ -175,12 +172,7 @@ namespace GlideStudio.Helpers
         /// </summary>
         public void Clear()
         {
-            // Only IGlideSettings entries are unsubscribed; anything else in the list is skipped
-            // and still cleared.
-            foreach (var settings in iGlideSettings.OfType<IGlideSettings>())
-            {
-                settings.PropertyChanged -= IGlideSettingsPropertyChanged;
-            }
+            UnsubscribeSettings();
 
             // Clears the existing lists in place and raises no change event, so listeners see no
             // notification from Clear.
@@ -233,6 +225,18 @@ namespace GlideStudio.Helpers
             ((IGlideControl)control).GlideSettings.PropertyChanged += IGlideSettingsPropertyChanged;
             this.iGlideControls[index] = control;
             this.iGlideSettings[index] = ((IGlideControl)control).GlideSettings;
+        }
+
+        /// <summary>
+        /// Detaches this class from every settings object in Settings. Only IGlideSettings entries
+        /// are unsubscribed; anything else in the list is skipped.
+        /// </summary>
+        void UnsubscribeSettings()
+        {
+            foreach (var settings in iGlideSettings.OfType<IGlideSettings>())
+            {
+                settings.PropertyChanged -= IGlideSettingsPropertyChanged;
+            }
         }
 
         /// <summary>
